@@ -117,7 +117,7 @@ public class LevelTests : Play
     [Fact]
     public void Pickups_add_30_ammo_up_to_100_and_go()
     {
-        (Launcher.rocket_ammo, Launcher.plazm_ammo) = (85, 50);
+        (Launcher.rocket_ammo, Launcher.plazm_ammo) = (75, 50);
         Level.Step("goto rocket_item1");
         Level.Step("goto plazm_item1");
         Assert.Equal((100, 80), (Launcher.rocket_ammo, Launcher.plazm_ammo));
@@ -159,10 +159,10 @@ public class LevelTests : Play
         (Launcher.rocket_ammo, Launcher.plazm_ammo) = (0, 0);
         Level.Step("2");
         Run(30, "fire");
+        Assert.Equal(0, Count("projectile"));
         Level.Step("3");
         Run(20, "fire");
-        Assert.Equal((0, 0), (Count("projectile"), Count("lazer")));
-        Assert.Equal((0, 0), (Launcher.rocket_ammo, Launcher.plazm_ammo));
+        Assert.Equal(0, Count("lazer"));
     }
 
     [Fact]

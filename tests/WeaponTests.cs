@@ -88,12 +88,16 @@ public class WeaponTests : Play
     [Fact]
     public void Weapon_animations_play_their_shots_at_their_speeds()
     {
-        var gun = Script<weapon_anim>("gun");
-        for (int shot = 0; shot < 2; shot++)
+        void Shots(dynamic gun, int shots)
         {
-            gun.go_anim = 1;
-            Level.Step("");
+            for (int shot = 0; shot < shots; shot++)
+            {
+                gun.go_anim = 1;
+                Level.Step("");
+            }
         }
+        var gun = Script<weapon_anim>("gun");
+        Shots(gun, 2);
         Assert.Equal("rukiGun1shot1", gun.animation.playing);
         Assert.All(Speeds(gun), speed => Assert.Equal(3, speed));
         Run(19);
@@ -103,15 +107,10 @@ public class WeaponTests : Play
         Assert.All(Speeds(gun), speed => Assert.Equal(1, speed));
 
         var gun2 = Script<weapon2_anim>("gun2");
-        gun2.go_anim = 1;
-        Level.Step("");
+        Shots(gun2, 1);
         Assert.Equal("rukiGun2shot", gun2.animation.playing);
         var gun3 = Script<weapon3_anim>("rukiGun3");
-        for (int shot = 0; shot < 2; shot++)
-        {
-            gun3.go_anim = 1;
-            Level.Step("");
-        }
+        Shots(gun3, 2);
         Assert.Equal("rukiGun3shot", gun3.animation.playing);
         Assert.All(Speeds(gun3), speed => Assert.Equal(2, speed));
 
