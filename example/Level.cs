@@ -82,7 +82,7 @@ public static class Level
         Box("rocket_item1", -4, 0.25f, 6, 0.5f, 0.5f, 0.5f).AddComponent<rocket_item>();
         Box("plazm_item1", 4, 0.25f, 6, 0.5f, 0.5f, 0.5f);
 
-        GameObject player = Box("Player", 0, 1, 3, 0.5f, 2, 0.5f, 1);
+        GameObject player = Box("Player", 0, 1, 3, 0.5f, 2, 0.5f, 100);
         player.tag = "Player";
         player.AddComponent<tvar>().sound = sound;
         player.AddComponent<gg_anim>();
