@@ -70,7 +70,7 @@ namespace UnityEngine
         public void Play(string animation)
         {
             if (!states.ContainsKey(animation))
-                states[animation] = new AnimationState { name = animation };
+                states[animation] = new AnimationState();
             playing = animation;
         }
 
@@ -81,7 +81,6 @@ namespace UnityEngine
 
     public class AnimationState
     {
-        public string name;
         public float speed = 1;
     }
 }
