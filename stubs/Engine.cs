@@ -94,7 +94,7 @@ namespace UnityEngine
                             object value = field.GetValue(from);
                             field.SetValue(to, value is Object o && copies.TryGetValue(o, out Object c) ? c : value);
                         }
-            Transform root = copies[original.owner].owner.transform;
+            Transform root = ((GameObject)copies[original.owner]).transform;
             root.parent = null;
             root.position = position;
             root.rotation = rotation;
