@@ -76,6 +76,7 @@ public class room2_controller1 : MonoBehaviour
 			enemy_clone3.name = "zombie3";
 			enemy_clone3.tag = "zombie3";
 			now_enemy3 = now_enemy3 + 1;
+			rel = 0;
 		}
 		// Checks only after every quota is spawned; tags are counted scene-wide.
 		if ((need_enemy1 == now_enemy1) && (need_enemy2 == now_enemy2) && (need_enemy3 == now_enemy3))

@@ -57,12 +57,15 @@ public class LevelTests : Play
     {
         ClearRoom1();
         var room = Script<room2_controller1>("room2_controller");
-        (room.need_enemy1, room.need_enemy2) = (1, 1);
+        (room.need_enemy1, room.need_enemy2, room.need_enemy3) = (1, 1, 2);
         Level.Step("goto wall2_closer");
         Run(399);
         Assert.Empty(GameObject.FindGameObjectsWithTag("zombie2"));
         Run(1);
         Assert.Equal((1, 1), (GameObject.FindGameObjectsWithTag("zombie1").Length, GameObject.FindGameObjectsWithTag("zombie2").Length));
+        KillAll();
+        Run(450);
+        Assert.Equal(2, room.now_enemy3);
         KillAll();
         Run(2);
         Assert.Equal(1, Script<wall>("wall3").open);
