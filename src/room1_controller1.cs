@@ -54,7 +54,7 @@ public class room1_controller1 : MonoBehaviour
 		{
 			GameObject enemy_clone = (GameObject)Instantiate(enemy1, random_pos(), transform.rotation);
 			enemy_clone.name = "zombie1";
-			enemy_clone.gameObject.tag = "zombie1";
+			enemy_clone.tag = "zombie1";
 			now_enemy1 = now_enemy1 + 1;
 		}
 		if ((rel == 200) && (now_enemy2 < need_enemy2))
@@ -119,8 +119,6 @@ public class room1_controller1 : MonoBehaviour
 		GameObject point2 = GameObject.Find("room1_point2");
 		GameObject point3 = GameObject.Find("room1_point3");
 		GameObject point4 = GameObject.Find("room1_point4");
-		Vector3 vect = new Vector3();
-
 		if (rand == 1)
 		{
 			return point1.transform.position;
@@ -137,7 +135,7 @@ public class room1_controller1 : MonoBehaviour
 		{
 			return point4.transform.position;
 		}
-		return vect;
+		return Vector3.zero;
 	}
 
 	public virtual void Main()

@@ -51,9 +51,9 @@
 			// Uses > rather than ==, so a spawn blocked by lim waits and fires on the first frame
 			// after a zombie dies, instead of missing the moment and idling.
 			if((rel>50)&&(now_enemy1<need_enemy1)&&(total_enemy1()<lim)){
-				GameObject tet1 = (GameObject)(Instantiate(enemy1, random_pos(), transform.rotation));
-				tet1.name = "zombie1";
-				tet1.tag = "zombie1";
+				GameObject enemy_clone = (GameObject)(Instantiate(enemy1, random_pos(), transform.rotation));
+				enemy_clone.name = "zombie1";
+				enemy_clone.tag = "zombie1";
 				now_enemy1+=1;
 				rel=0;
 				print("создался");
@@ -61,18 +61,18 @@
 			
 			rel2++;
 			if((rel2>50)&&(now_enemy2<need_enemy2)&&(total_enemy2()<lim)){
-				GameObject tet2 = (GameObject)(Instantiate(enemy2, random_pos(), transform.rotation));
-				tet2.name = "zombie2";
-				tet2.tag = "zombie2";
+				GameObject enemy_clone2 = (GameObject)(Instantiate(enemy2, random_pos(), transform.rotation));
+				enemy_clone2.name = "zombie2";
+				enemy_clone2.tag = "zombie2";
 				now_enemy2+=1;
 				rel2=0;
 			}
 			
 			rel3++;
 			if((rel3>50)&&(now_enemy3<need_enemy3)&&(total_enemy3()<lim)){
-				GameObject tet3 = (GameObject)(Instantiate(enemy3, random_pos(), transform.rotation));
-				tet3.name = "zombie3";
-				tet3.tag = "zombie3";
+				GameObject enemy_clone3 = (GameObject)(Instantiate(enemy3, random_pos(), transform.rotation));
+				enemy_clone3.name = "zombie3";
+				enemy_clone3.tag = "zombie3";
 				now_enemy3+=1;
 				rel3=0;
 			}
@@ -82,27 +82,27 @@
 			// The boss is not counted here; the walls open when the zombies are cleared, whether
 			// the boss is alive or not.
 			if((need_enemy1==now_enemy1)&&(need_enemy2==now_enemy2)&&(need_enemy3==now_enemy3)){
-				int total_total = 0;
+				int alive = 0;
 			
 				
 					all_enemy1 = GameObject.FindGameObjectsWithTag("zombie1");
-					foreach(GameObject gg in all_enemy1){
-						total_total+=1;
+					foreach(GameObject enemy in all_enemy1){
+						alive+=1;
 					}
 					
 					all_enemy2 = GameObject.FindGameObjectsWithTag("zombie2");
-					foreach(GameObject hh in all_enemy2){
-						total_total+=1;
+					foreach(GameObject enemy in all_enemy2){
+						alive+=1;
 					}
 					
 					all_enemy3 = GameObject.FindGameObjectsWithTag("zombie3");
-					foreach(GameObject ii in all_enemy3){
-						total_total+=1;
+					foreach(GameObject enemy in all_enemy3){
+						alive+=1;
 					}
 						
 					
 					
-				if(total_total==0){
+				if(alive==0){
 					print("ALL_KILLED");
 					((wall)GameObject.Find("wall4").GetComponent("wall")).open = 1;
 					((wall)GameObject.Find("wall5").GetComponent("wall")).open = 1;
@@ -113,15 +113,15 @@
 		
 		public Vector3 random_pos()
 		{
-			float w = Mathf.Ceil(Random.value*4);
-			GameObject one = GameObject.Find("room4_point1");
-			GameObject two = GameObject.Find("room4_point2");
-			GameObject three = GameObject.Find("room4_point3");
-			GameObject four = GameObject.Find("room4_point4");
-			if(w==1){return one.transform.position;}
-			if(w==2){return two.transform.position;}
-			if(w==3){return three.transform.position;}
-			if(w==4){return four.transform.position;}
+			float rand = Mathf.Ceil(Random.value*4);
+			GameObject point1 = GameObject.Find("room4_point1");
+			GameObject point2 = GameObject.Find("room4_point2");
+			GameObject point3 = GameObject.Find("room4_point3");
+			GameObject point4 = GameObject.Find("room4_point4");
+			if(rand==1){return point1.transform.position;}
+			if(rand==2){return point2.transform.position;}
+			if(rand==3){return point3.transform.position;}
+			if(rand==4){return point4.transform.position;}
 			return Vector3.zero;
 		}
 		
@@ -130,29 +130,29 @@
 		/// is under quota.
 		/// </summary>
 		public int total_enemy1(){
-			int total_total = 0;
+			int alive = 0;
 			all_enemy1 = GameObject.FindGameObjectsWithTag("zombie1");
-			foreach(GameObject gg in all_enemy1){
-				total_total+=1;
+			foreach(GameObject enemy in all_enemy1){
+				alive+=1;
 			}
-			return total_total;
+			return alive;
 		}
 		
 		public int total_enemy2(){
-			int total_total = 0;
+			int alive = 0;
 			all_enemy2 = GameObject.FindGameObjectsWithTag("zombie2");
-			foreach(GameObject gg in all_enemy2){
-				total_total+=1;
+			foreach(GameObject enemy in all_enemy2){
+				alive+=1;
 			}
-			return total_total;
+			return alive;
 		}
 		
 		public int total_enemy3(){
-			int total_total = 0;
+			int alive = 0;
 			all_enemy3 = GameObject.FindGameObjectsWithTag("zombie3");
-			foreach(GameObject gg in all_enemy3){
-				total_total+=1;
+			foreach(GameObject enemy in all_enemy3){
+				alive+=1;
 			}
-			return total_total;
+			return alive;
 		}
 	}
