@@ -67,21 +67,21 @@
 				current_weapon = 1;
 				
 				all_gun1_part = GameObject.FindGameObjectsWithTag("gun1_part");
-				foreach(GameObject hh in all_gun1_part){
+				foreach(GameObject part in all_gun1_part){
 					// Layer 0 shows the selected gun's parts; the others move to layer 11, which
 					// is presumably kept out of the camera view.
-					hh.gameObject.layer = 0;
+					part.layer = 0;
 				}
 				
 				all_gun2_part = GameObject.FindGameObjectsWithTag("gun2_part");
-				foreach(GameObject cc in all_gun2_part){
-					cc.gameObject.layer = 11;
+				foreach(GameObject part in all_gun2_part){
+					part.layer = 11;
 				}
 				
 				
 				all_gun3_part = GameObject.FindGameObjectsWithTag("gun3_part");
-				foreach(GameObject ss in all_gun3_part){
-					ss.gameObject.layer = 11;
+				foreach(GameObject part in all_gun3_part){
+					part.layer = 11;
 				}
 				
             }
@@ -90,18 +90,18 @@
 				current_weapon = 2;
 				
 				all_gun1_part = GameObject.FindGameObjectsWithTag("gun1_part");
-				foreach(GameObject hh in all_gun1_part){
-					hh.gameObject.layer = 11;
+				foreach(GameObject part in all_gun1_part){
+					part.layer = 11;
 				}
 				
 				all_gun2_part = GameObject.FindGameObjectsWithTag("gun2_part");
-				foreach(GameObject cc in all_gun2_part){
-					cc.gameObject.layer = 0;
+				foreach(GameObject part in all_gun2_part){
+					part.layer = 0;
 				}
 				
 				all_gun3_part = GameObject.FindGameObjectsWithTag("gun3_part");
-				foreach(GameObject ss in all_gun3_part){
-					ss.gameObject.layer = 11;
+				foreach(GameObject part in all_gun3_part){
+					part.layer = 11;
 				}
 				
             }
@@ -111,18 +111,18 @@
 				
 				
 				all_gun3_part = GameObject.FindGameObjectsWithTag("gun3_part");
-				foreach(GameObject cc in all_gun3_part){
-					cc.gameObject.layer = 0;
+				foreach(GameObject part in all_gun3_part){
+					part.layer = 0;
 				}
 				
 				all_gun2_part = GameObject.FindGameObjectsWithTag("gun2_part");
-				foreach(GameObject ss in all_gun2_part){
-					ss.gameObject.layer = 11;
+				foreach(GameObject part in all_gun2_part){
+					part.layer = 11;
 				}
 				
 				all_gun1_part = GameObject.FindGameObjectsWithTag("gun1_part");
-				foreach(GameObject hh in all_gun1_part){
-					hh.gameObject.layer = 11;
+				foreach(GameObject part in all_gun1_part){
+					part.layer = 11;
 				}
 				
             }
@@ -150,8 +150,8 @@
 					// Hitscan range is 50 units from the main camera, along its forward axis.
 					if (Physics.Raycast(gos.transform.position, forward, out hit, 50, layerMask)) {
 						var hitRotation = Quaternion.FromToRotation(Vector3.up, hit.normal);
-						GameObject expl_inst = (GameObject)Instantiate(exp, hit.point, hitRotation);
-						GameObject smke_inst = (GameObject)Instantiate(smke, hit.point, hitRotation);
+						Instantiate(exp, hit.point, hitRotation);
+						Instantiate(smke, hit.point, hitRotation);
 						// Bullet holes are left only on surfaces that are not enemies, walls 1-3,
 						// or on layer 2 (Ignore Raycast). Enemies are recognised by object name,
 						// so spawned zombies must keep their given names.
@@ -167,7 +167,7 @@
 								// blood effect.
 								my_ai.hp = my_ai.hp - 10;
 								hitRotation = Quaternion.FromToRotation(Vector3.up, hit.normal);
-								GameObject blood_inst = (GameObject)Instantiate(blood_ef, hit.point, hitRotation);
+								Instantiate(blood_ef, hit.point, hitRotation);
 							}
 							if(hit.collider.gameObject.name == "zombie2"){
 								direct = (hit.collider.gameObject.transform.position - transform.position);
@@ -175,7 +175,7 @@
 								zombie2_ai my_ai = (zombie2_ai)hit.collider.gameObject.GetComponent("zombie2_ai");
 								my_ai.hp = my_ai.hp - 10;
 								hitRotation = Quaternion.FromToRotation(Vector3.up, hit.normal);
-								GameObject blood_inst = (GameObject)Instantiate(blood_ef, hit.point, hitRotation);
+								Instantiate(blood_ef, hit.point, hitRotation);
 							}
 							if(hit.collider.gameObject.name == "zombie3"){
 								direct = (hit.collider.gameObject.transform.position - transform.position);
@@ -183,7 +183,7 @@
 								zombie3_ai my_ai = (zombie3_ai)hit.collider.gameObject.GetComponent("zombie3_ai");
 								my_ai.hp = my_ai.hp - 10;
 								hitRotation = Quaternion.FromToRotation(Vector3.up, hit.normal);
-								GameObject blood_inst = (GameObject)Instantiate(blood_ef, hit.point, hitRotation);
+								Instantiate(blood_ef, hit.point, hitRotation);
 							}
 							if(hit.collider.gameObject.name == "boss"){
 								direct = (hit.collider.gameObject.transform.position - transform.position);
@@ -204,7 +204,7 @@
 					// Projectiles start at this launcher's position and fly at 20 units/s along
 					// the camera's facing, whatever the speed field holds.
 					instantiatedProjectile.velocity = gos.transform.TransformDirection(new Vector3(0,0,20));
-					((Transform)instantiatedProjectile.GetComponent("Transform")).Rotate(90,0,0);
+					instantiatedProjectile.transform.Rotate(90,0,0);
 					if(unlim==0){
 						// Each rocket costs 10 ammo and each plasma ball 5, unless unlim is
 						// nonzero. Ammo can go below zero; firing stops only once it is 0 or less.
@@ -215,8 +215,8 @@
 					// collider.
 					Physics.IgnoreCollision(instantiatedProjectile.collider, gg.transform.root.collider);
 					all_trup = GameObject.FindGameObjectsWithTag("trup");
-					foreach(GameObject dd in all_trup){
-						Physics.IgnoreCollision(instantiatedProjectile.collider, dd.transform.root.collider);
+					foreach(GameObject corpse in all_trup){
+						Physics.IgnoreCollision(instantiatedProjectile.collider, corpse.transform.root.collider);
 					}
 				}
 				
@@ -230,8 +230,8 @@
 						plazm_ammo-=5;
 					}
 					all_trup = GameObject.FindGameObjectsWithTag("trup");
-					foreach(GameObject hh in all_trup){
-						Physics.IgnoreCollision(instantiatedProjectile2.collider, hh.transform.root.collider);
+					foreach(GameObject corpse in all_trup){
+						Physics.IgnoreCollision(instantiatedProjectile2.collider, corpse.transform.root.collider);
 					}
 				}
 				
@@ -244,8 +244,8 @@
 		/// convertible to float.
 		/// </summary>
 		public void anim_speed(object my_speed){
-			foreach (AnimationState hh in animation){
-				hh.speed = System.Convert.ToSingle(my_speed);
+			foreach (AnimationState state in animation){
+				state.speed = System.Convert.ToSingle(my_speed);
 			}
 		}
 		

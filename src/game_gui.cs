@@ -39,13 +39,13 @@ public class game_gui : MonoBehaviour
             ((dynamic)cam.GetComponent("MessileLauncher")).rocket_ammo = 0;
         if (((dynamic)cam.GetComponent("MessileLauncher")).plazm_ammo < 0)
             ((dynamic)cam.GetComponent("MessileLauncher")).plazm_ammo = 0;
-        var ro_am = ((dynamic)cam.GetComponent("MessileLauncher")).rocket_ammo;
-        var pl_am = ((dynamic)cam.GetComponent("MessileLauncher")).plazm_ammo;
+        var rocket_ammo = ((dynamic)cam.GetComponent("MessileLauncher")).rocket_ammo;
+        var plazm_ammo = ((dynamic)cam.GetComponent("MessileLauncher")).plazm_ammo;
         GUI.Label(new Rect(0, Screen.height - 160, 80, 252), panel_down);
         // One bar segment per 4.3 units, stacked 7 pixels apart; 100 ammo draws 24 segments.
-        for (int i = 0; i < ro_am / 4.3f; i++)
+        for (int i = 0; i < rocket_ammo / 4.3f; i++)
             GUI.Label(new Rect(0, Screen.height - i * 7, 40, 290), panel_rocket);
-        for (int i = 0; i < pl_am / 4.3f; i++)
+        for (int i = 0; i < plazm_ammo / 4.3f; i++)
             GUI.Label(new Rect(37, Screen.height - i * 7, 40, 290), panel_plazm);
         GUI.Label(new Rect(0, Screen.height - 160, 80, 252), panel_up);
 

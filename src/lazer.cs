@@ -15,7 +15,7 @@ public class lazer : MonoBehaviour
         // Smoke is spawned every third frame, so the trail thins at high frame rates only in
         // spacing, never in count per frame.
         cam = GameObject.FindGameObjectWithTag("MainCamera");
-        var temp = Instantiate(sound ,transform.position, transform.rotation);
+        Instantiate(sound ,transform.position, transform.rotation);
 
     }
 
@@ -25,7 +25,7 @@ public class lazer : MonoBehaviour
         if (rel == 3)
         {
             rel = 0;
-            var temp = Instantiate(smoke ,transform.position, transform.rotation);
+            Instantiate(smoke ,transform.position, transform.rotation);
         }
 
     }
@@ -39,9 +39,8 @@ public class lazer : MonoBehaviour
         // Only the first contact point is used for placing and orienting the explosion.
         ContactPoint contact = collision.contacts[0];
         Quaternion rot = Quaternion.FromToRotation(Vector3.up, contact.normal);
-        Rigidbody minerasake = (Rigidbody)GetComponent(typeof(Rigidbody));
-        minerasake.velocity = dir;
-        var temp = Instantiate(explosion, contact.point, rot);
+        rigidbody.velocity = dir;
+        Instantiate(explosion, contact.point, rot);
         if (collision.gameObject.name == "zombie1")
         {
             dynamic com = collision.gameObject.GetComponent("zombie_test");

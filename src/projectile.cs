@@ -16,7 +16,7 @@ public class projectile : MonoBehaviour
     // Use this for initialization
     public void Start () {
         cam = GameObject.FindGameObjectWithTag("MainCamera");
-        var temp = Instantiate(sound ,transform.position, transform.rotation);
+        Instantiate(sound ,transform.position, transform.rotation);
     }
 
     public void Update()
@@ -26,7 +26,7 @@ public class projectile : MonoBehaviour
         if (rel == 3)
         {
             rel = 0;
-            var temp = Instantiate(smoke ,transform.position, transform.rotation);
+            Instantiate(smoke ,transform.position, transform.rotation);
         }
 
     }
@@ -35,8 +35,7 @@ public class projectile : MonoBehaviour
         destr++;
         ContactPoint contact = collision.contacts[0];
         Quaternion rot = Quaternion.FromToRotation(Vector3.up, contact.normal);
-        Rigidbody minerasake = (Rigidbody)GetComponent(typeof(Rigidbody));
-        minerasake.velocity = dir;
+        rigidbody.velocity = dir;
         // one_exp stops a second explosion if more collision callbacks arrive before Destroy takes
         // effect at frame end.
         one_exp = one_exp + 1;

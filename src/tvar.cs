@@ -17,12 +17,11 @@ public class tvar : MonoBehaviour
 
     public void OnCollisionEnter(Collision collision)
     {
-        ContactPoint contact = collision.contacts[0];
         // Pickups are taken only when below 100; each adds 30 and is capped at 100, so 85 becomes
         // 100 and the surplus is lost.
         if (collision.gameObject.name == "rocket_item1" && ((dynamic)cam.GetComponent("MessileLauncher")).rocket_ammo < 100)
         {
-            var zvuk = Instantiate(sound ,transform.position, transform.rotation);
+            Instantiate(sound ,transform.position, transform.rotation);
             Destroy(collision.gameObject);
             ((dynamic)cam.GetComponent("MessileLauncher")).rocket_ammo = ((dynamic)cam.GetComponent("MessileLauncher")).rocket_ammo + 30;
             if (((dynamic)cam.GetComponent("MessileLauncher")).rocket_ammo > 100)
@@ -30,7 +29,7 @@ public class tvar : MonoBehaviour
         }
         if (collision.gameObject.name == "plazm_item1" && ((dynamic)cam.GetComponent("MessileLauncher")).plazm_ammo < 100)
         {
-            var zvuk = Instantiate(sound ,transform.position, transform.rotation);
+            Instantiate(sound ,transform.position, transform.rotation);
             Destroy(collision.gameObject);
             ((dynamic)cam.GetComponent("MessileLauncher")).plazm_ammo = ((dynamic)cam.GetComponent("MessileLauncher")).plazm_ammo + 30;
             if (((dynamic)cam.GetComponent("MessileLauncher")).plazm_ammo > 100)
