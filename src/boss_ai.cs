@@ -85,7 +85,7 @@ public class boss_ai : MonoBehaviour
 					GetComponent<Animation>().CrossFade("bigzm_idet");
 					anim_speed(0.8f);
 					GetComponent<Rigidbody>().AddForce(0, -500, 0);
-                    GetComponent<Rigidbody>().velocity = ((Transform)GetComponent(typeof(Transform))).transform.forward * speed;
+                    GetComponent<Rigidbody>().velocity = transform.forward * speed;
 					transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(target.transform.position - transform.position), 7 * UnityEngine.Time.deltaTime);
 					transform.rotation = Quaternion.Euler(0, transform.rotation.eulerAngles.y, 0);
 				}
@@ -121,7 +121,7 @@ public class boss_ai : MonoBehaviour
 			GetComponent<Rigidbody>().freezeRotation = false;
 			anim_speed(0);
 			destroy_time = destroy_time + 1;
-			GameObject zombie_end2 = (GameObject)Instantiate(zombie_end, transform.position, transform.rotation);
+			Instantiate(zombie_end, transform.position, transform.rotation);
 			Destroy(gameObject);
 			// Objects named launcher and room4_controller must exist, or these lookups fail on
 			// death.
@@ -136,7 +136,7 @@ public class boss_ai : MonoBehaviour
 		foreach (AnimationState state in GetComponent<Animation>())
 		{
 
-			state.speed = (float)RuntimeServices.UnboxSingle(my_speed);
+			state.speed = RuntimeServices.UnboxSingle(my_speed);
 		}
 
 	}

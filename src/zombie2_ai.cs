@@ -82,7 +82,7 @@ public class zombie2_ai : MonoBehaviour
 					GetComponent<Rigidbody>().AddForce(0, -100, 0);
                     // Velocity is overwritten every frame, so chasing ignores mass and earlier
                     // forces except the vertical push above.
-                    GetComponent<Rigidbody>().velocity = ((Transform)GetComponent(typeof(Transform))).transform.forward * 7;
+                    GetComponent<Rigidbody>().velocity = transform.forward * 7;
 					transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(target.transform.position - transform.position), rotate_speed * UnityEngine.Time.deltaTime);
 					// Keeps only the yaw so the zombie never tilts toward a player above or below
 					// it.
@@ -142,7 +142,7 @@ public class zombie2_ai : MonoBehaviour
 		{
 
 			// my_speed is boxed and unboxed as a float, so callers pass numbers such as 2 or 0.8f.
-			state.speed = (float)RuntimeServices.UnboxSingle(my_speed);
+			state.speed = RuntimeServices.UnboxSingle(my_speed);
         }
         
     }

@@ -77,7 +77,7 @@ public class zombie3_ai : MonoBehaviour
 					anim_speed(2);
 					GetComponent<Rigidbody>().AddForce(0, -100, 0);
                     // Uses the speed field, unlike zombie2_ai which hardcodes 7.
-                    GetComponent<Rigidbody>().velocity = ((Transform)GetComponent(typeof(Transform))).transform.forward * speed;
+                    GetComponent<Rigidbody>().velocity = transform.forward * speed;
 					transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(target.transform.position - transform.position), 7 * UnityEngine.Time.deltaTime);
 					transform.rotation = Quaternion.Euler(0, transform.rotation.eulerAngles.y, 0);
 				}
@@ -128,7 +128,7 @@ public class zombie3_ai : MonoBehaviour
 	{
 		foreach (AnimationState state in GetComponent<Animation>())
 		{
-			state.speed = (float)RuntimeServices.UnboxSingle(my_speed);
+			state.speed = RuntimeServices.UnboxSingle(my_speed);
 		}
 
 	}

@@ -78,10 +78,9 @@ public class zombie_ai : MonoBehaviour
                 my_end = 1;
                 anim_speed(0);
                 controller.height = 0.3f;
-                var a = 0;
-                var centr = controller.center;
-                centr.y = a;
-                controller.center = centr;
+                var center = controller.center;
+                center.y = 0;
+                controller.center = center;
                 
             }
         }

@@ -94,7 +94,7 @@ public class zombie_test : MonoBehaviour
                 animation.CrossFade("zombie1idet");
                 anim_speed(1);
                 this.rigidbody.AddForce(0, -100, 0);
-                this.rigidbody.velocity = ((Component) GetComponent(typeof (Transform))).transform.forward*3;
+                this.rigidbody.velocity = this.transform.forward*3;
                 // The Slerp factor scales with frame time. At rotate_speed 6 and 60 fps it covers
                 // about 10% of the remaining angle each frame.
                 this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.LookRotation(target.transform.position - this.transform.position), rotate_speed*Time.deltaTime);
@@ -123,13 +123,13 @@ public class zombie_test : MonoBehaviour
             this.rigidbody.freezeRotation = false;
             anim_speed(0);
             destroy_time = destroy_time + 1;
-            GameObject gameObject = (GameObject) UnityEngine.Object.Instantiate(zombie_end, this.transform.position, this.transform.rotation);
+            GameObject zombie_end2 = (GameObject) Instantiate(zombie_end, this.transform.position, this.transform.rotation);
             // The spawned remains ignore collisions with the player's root collider.
-            Physics.IgnoreCollision(gameObject.collider, target.transform.root.collider);
+            Physics.IgnoreCollision(zombie_end2.collider, target.transform.root.collider);
             // Destroy takes effect after this frame, so the next lines still run.
-            UnityEngine.Object.Destroy(this.gameObject);
+            Destroy(this.gameObject);
             if (phis == 1)
-                RuntimeServices.SetProperty(gameObject.GetComponent("zombie_destr"), "phis", 1);
+                RuntimeServices.SetProperty(zombie_end2.GetComponent("zombie_destr"), "phis", 1);
         }
     }
 
