@@ -1,5 +1,5 @@
-// The level that the start builds, the host's part of loading a scene (../shared/JOBS.md, "The
-// level"), and the frame step that plays a line of input. Rooms 1 to 4 lie in a row along z.
+// The level that the start builds, the host's part of loading a scene, and the frame step that
+// plays a line of input. Rooms 1 to 4 lie in a row along z.
 using System;
 using UnityEngine;
 

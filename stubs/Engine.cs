@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's host loop (UnityEngine), not the engine: the frame of
-// ../shared/STANDIN.md, which the start runs once for each line of its input.
+// Stand-in for the Unity engine's host loop (UnityEngine), not the engine: the frame that
+// the start runs once for each line of its input.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's physics (UnityEngine), not the engine: axis-aligned boxes without
-// gravity, as ../shared/STANDIN.md describes; only what src/ and the start call.
+// gravity; only what src/ and the start call.
 using System;
 using System.Collections.Generic;
 using System.Linq;

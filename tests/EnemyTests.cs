@@ -1,4 +1,4 @@
-// Jobs 7 to 11: the zombies, the boss and their corpses.
+// The zombies, the boss and their corpses.
 using System.Linq;
 using UnityEngine;
 using Xunit;

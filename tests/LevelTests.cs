@@ -1,5 +1,5 @@
-// Jobs 5, 6 and 12 to 19: the screen, the rooms and their walls, pickups, triggers and effects;
-// then the error paths that they rest on.
+// The screen, the rooms and their walls, pickups, triggers and effects; then the error paths
+// that they rest on.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 1 to 4 and 20: choosing and firing the three weapons, and their animations.
+// Choosing and firing the three weapons, and their animations.
 using System.Linq;
 using UnityEngine;
 using Xunit;
